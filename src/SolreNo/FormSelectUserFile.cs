@@ -88,6 +88,7 @@ namespace SolreNo
             this.buttonClose.Size = new System.Drawing.Size(21, 20);
             this.buttonClose.TabIndex = 1;
             this.buttonClose.Text = "X";
+            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
             // 
             // panel1
             // 

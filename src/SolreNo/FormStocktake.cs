@@ -5,12 +5,6 @@ using System.Drawing;
 
 using datalogic.hardware;
 
-using BLLaserScannerLib;
-using PLUFileLib;
-using UserFileLib;
-using BLXMLIniFileLib;
-using GS1BarcodeLib;
-
 namespace SolreNo
 {
     /// <summary>
