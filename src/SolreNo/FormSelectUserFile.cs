@@ -338,6 +338,9 @@ namespace SolreNo
 		{
 			string TempPrefix = GetPrefixByFunc(TheFunc);
 			FileList = Directory.GetFiles("\\Backup\\BLData\\",TempPrefix + "*.txt");
+			// Under Mono the folder and the name are joined with '/': keep the device's form.
+			for(int i = 0; i < FileList.Length; i ++)
+				FileList[i] = "\\Backup\\BLData\\" + Path.GetFileName(FileList[i]);
 			if(FileList.Length == 0)
 			{
 				return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
