@@ -86,6 +86,13 @@ static class Ui
     }
 
     static bool StepPosted;
+    static readonly HashSet<Form> Watched = new HashSet<Form>();
+
+    /// <summary>
+    /// Under Mono a form shown again keeps its last DialogResult; one that has it and is not in
+    /// here is closing.
+    /// </summary>
+    static readonly HashSet<Form> Reshown = new HashSet<Form>();
 
     /// <summary>
     /// A step runs from the message loop, not inside Tick, so that the timer keeps ticking in
@@ -94,7 +101,17 @@ static class Ui
     static void Tick(object sender, EventArgs e)
     {
         Tuple<string, Action<Form>> Step;
-        Form Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
+        foreach (Form f in Application.OpenForms)
+        {
+            if (Watched.Add(f))
+                f.VisibleChanged += (s, a) =>
+                {
+                    Form Shown = (Form)s;
+                    if (Shown.Visible && Shown.DialogResult != DialogResult.None)
+                        Reshown.Add(Shown);
+                };
+        }
+        Form Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && (f.DialogResult == DialogResult.None || Reshown.Contains(f)));
         lock (Steps)
         {
             if (StepPosted || Top == null || Steps.Count == 0 || Steps.Peek().Item1 != Top.GetType().Name)
@@ -105,6 +122,7 @@ static class Ui
         Invoker.BeginInvoke(new MethodInvoker(() =>
         {
             StepPosted = false;
+            Reshown.Remove(Top);
             try
             {
                 Step.Item2(Top);
