@@ -1,0 +1,61 @@
+using System.Drawing;
+using System.Windows.Forms;
+using BLCommon;
+using SolreNo;
+using Xunit;
+
+public class EnquiryTests
+{
+    /// <summary>
+    /// F1 opens the captured lines on the last one; a looked-up repeat shows Next and Prev; F2
+    /// rewrites the line's quantity and totals, and the capture screen's grand total follows.
+    /// </summary>
+    [Fact]
+    public void EnquiryBrowsesLooksUpAndChangesAQuantity()
+    {
+        TestData.Reset();
+        string Last = null, First = null, Count = null, Desc = null, Qty = null, Total = null;
+        bool Prev = false, Next = false, ChangeOnWeighed = true;
+        Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "E"));
+        Ui.On<FormStocktake>(f =>
+        {
+            Ui.Enter(f, "textBoxBarcode", "9300000000017");
+            Ui.Enter(f, "textBoxQty", "3");
+            Ui.Enter(f, "textBoxBarcode", "2100001012345");
+            Ui.Enter(f, "textBoxBarcode", "9300000000017");
+            Ui.Enter(f, "textBoxQty", "1");
+            Ui.Key(f, Keys.F1);
+        });
+        Ui.On<FormEnquiry>(f =>
+        {
+            Last = Ui.Label(f, "labelRecCount");
+            Ui.Key(f, Keys.Up);
+            ChangeOnWeighed = Ui.Get<Button>(f, "BtnChangeQty").Visible;
+            Ui.Key(f, Keys.Left);
+            First = Ui.Label(f, "labelRecCount");
+            Ui.Enter(f, "textBoxBarcode", "9300000000017");
+            Count = Ui.Label(f, "labelRecCount");
+            Desc = Ui.Label(f, "labelDesc");
+            Next = Ui.Get<Button>(f, "btnNext").Visible;
+            Prev = Ui.Get<Button>(f, "btnPrev").Visible;
+            Ui.Key(f, Keys.F2);
+            Ui.Enter(f, "textBoxQty", "5");
+            Qty = Ui.Label(f, "labelQty");
+            Ui.Key(f, Keys.Escape);
+        });
+        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.Key(f, Keys.Escape); });
+        Ui.Run(() => new FormStocktake(Defines.Func.TOCreate, Ui.Scanner, "Capture", Color.Gold).ShowDialog());
+
+        Assert.Equal("3/3", Last);
+        Assert.False(ChangeOnWeighed);
+        Assert.Equal("1/3", First);
+        Assert.Equal("1/3", Count);
+        Assert.Equal("Plain Widget", Desc);
+        Assert.True(Next);
+        Assert.False(Prev);
+        Assert.Equal("5", Qty);
+        string[] Lines = TestData.Lines("V3_RMSScan_TOCreate_E.txt");
+        Assert.StartsWith("            9300000000017|     12.50|     24.75|      5.000|", Lines[0]);
+        Assert.Equal((24.75 + 16.03 + 4.95).ToString("c2"), Total);
+    }
+}
