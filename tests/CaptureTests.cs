@@ -36,7 +36,7 @@ public class CaptureTests
             Ui.Enter(f, "textBoxBarcode", "123");
         });
         Ui.Answer(DialogResult.OK);
-        Ui.On<FormStocktake>(f => Ui.Key(f, Keys.Escape));
+        Ui.On<FormStocktake>(f => Ui.BarcodeKey(f, Keys.Escape));
         RunCapture(Defines.Func.Sale);
 
         Assert.Equal("Sale T1", Title);
@@ -73,7 +73,7 @@ public class CaptureTests
             Ui.Enter(f, "textBoxBarcode", "9300000000024");
             Ui.Enter(f, "textBoxQty", "1.5");
             Ui.Enter(f, "textBoxBarcode", "2100001012345");
-            Ui.Key(f, Keys.Escape);
+            Ui.BarcodeKey(f, Keys.Escape);
         });
         RunCapture(Defines.Func.POCreate);
 
@@ -104,7 +104,7 @@ public class CaptureTests
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-A2"));
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-B1"));
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-B2"));
-        Ui.On<FormStocktake>(f => Ui.Key(f, Keys.Escape));
+        Ui.On<FormStocktake>(f => Ui.BarcodeKey(f, Keys.Escape));
         RunCapture(Defines.Func.POReceive);
 
         string[] Lines = TestData.Lines("V3_RMSScan_POReceive_R.txt");
@@ -118,7 +118,7 @@ public class CaptureTests
         {
             Ui.Enter(f, "textBoxBarcode", "9300000000031");
             Ui.Enter(f, "textBoxQty", "2");
-            Ui.Key(f, Keys.Escape);
+            Ui.BarcodeKey(f, Keys.Escape);
         });
         RunCapture(Defines.Func.PI);
         Lines = TestData.Lines("V3_RMSScan_PI_S.txt");
@@ -136,14 +136,14 @@ public class CaptureTests
         {
             Ui.Enter(f, "textBoxBarcode", "9300000000017");
             Ui.Enter(f, "textBoxQty", "1");
-            Ui.Key(f, Keys.F4);
+            Ui.BarcodeKey(f, Keys.F4);
         });
         Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Return));
         Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Escape));
-        Ui.On<FormStocktake>(f => Ui.Key(f, Keys.F4));
+        Ui.On<FormStocktake>(f => Ui.BarcodeKey(f, Keys.F4));
         Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Return));
         Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Return));
-        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.Key(f, Keys.Escape); });
+        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.BarcodeKey(f, Keys.Escape); });
         RunCapture(Defines.Func.Quote);
 
         Assert.Empty(TestData.Lines("TXN_RMSScan_Quote_D.txt"));

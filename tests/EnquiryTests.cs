@@ -24,26 +24,26 @@ public class EnquiryTests
             Ui.Enter(f, "textBoxBarcode", "2100001012345");
             Ui.Enter(f, "textBoxBarcode", "9300000000017");
             Ui.Enter(f, "textBoxQty", "1");
-            Ui.Key(f, Keys.F1);
+            Ui.BarcodeKey(f, Keys.F1);
         });
         Ui.On<FormEnquiry>(f =>
         {
             Last = Ui.Label(f, "labelRecCount");
-            Ui.Key(f, Keys.Up);
+            Ui.BarcodeKey(f, Keys.Up);
             ChangeOnWeighed = Ui.Get<Button>(f, "BtnChangeQty").Visible;
-            Ui.Key(f, Keys.Left);
+            Ui.BarcodeKey(f, Keys.Left);
             First = Ui.Label(f, "labelRecCount");
             Ui.Enter(f, "textBoxBarcode", "9300000000017");
             Count = Ui.Label(f, "labelRecCount");
             Desc = Ui.Label(f, "labelDesc");
             Next = Ui.Get<Button>(f, "btnNext").Visible;
             Prev = Ui.Get<Button>(f, "btnPrev").Visible;
-            Ui.Key(f, Keys.F2);
+            Ui.BarcodeKey(f, Keys.F2);
             Ui.Enter(f, "textBoxQty", "5");
             Qty = Ui.Label(f, "labelQty");
-            Ui.Key(f, Keys.Escape);
+            Ui.BarcodeKey(f, Keys.Escape);
         });
-        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.Key(f, Keys.Escape); });
+        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.BarcodeKey(f, Keys.Escape); });
         Ui.Run(() => new FormStocktake(Defines.Func.TOCreate, Ui.Scanner, "Capture", Color.Gold).ShowDialog());
 
         Assert.Equal("3/3", Last);

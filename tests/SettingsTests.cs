@@ -32,7 +32,7 @@ public class SettingsTests
         Ui.On<FormStocktake>(f =>
         {
             Ui.Enter(f, "textBoxBarcode", "01093000000000623103001250");
-            Ui.Key(f, Keys.Escape);
+            Ui.BarcodeKey(f, Keys.Escape);
         });
         if (NotOnFile)
             Ui.Answer(DialogResult.OK);

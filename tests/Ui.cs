@@ -70,9 +70,15 @@ static class Ui
         lock (Steps)
             Steps.Enqueue(Tuple.Create("MessageBoxForm", (Action<Form>)(f =>
             {
-                Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                Messages.Add(Describe(f));
                 f.DialogResult = Result;
             })));
+    }
+
+    static string Describe(Form f)
+    {
+        FieldInfo Text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        return Text == null ? f.Text : (string)Text.GetValue(f);
     }
 
     static void Fail(Exception e)
@@ -90,7 +96,7 @@ static class Ui
 
     /// <summary>
     /// Under Mono a form shown again keeps its last DialogResult; one that has it and is not in
-    /// here is closing.
+    /// here is closing, and no step runs until it has gone.
     /// </summary>
     static readonly HashSet<Form> Reshown = new HashSet<Form>();
 
@@ -106,15 +112,17 @@ static class Ui
             if (Watched.Add(f))
                 f.VisibleChanged += (s, a) =>
                 {
-                    Form Shown = (Form)s;
-                    if (Shown.Visible && Shown.DialogResult != DialogResult.None)
-                        Reshown.Add(Shown);
+                    Form Again = (Form)s;
+                    if (Again.Visible && Again.DialogResult != DialogResult.None)
+                        Reshown.Add(Again);
                 };
         }
-        Form Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && (f.DialogResult == DialogResult.None || Reshown.Contains(f)));
+        Form[] Shown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+        bool Closing = Shown.Any(f => f.DialogResult != DialogResult.None && !Reshown.Contains(f));
+        Form Top = Shown.LastOrDefault();
         lock (Steps)
         {
-            if (StepPosted || Top == null || Steps.Count == 0 || Steps.Peek().Item1 != Top.GetType().Name)
+            if (StepPosted || Closing || Top == null || Steps.Count == 0 || Steps.Peek().Item1 != Top.GetType().Name)
                 return;
             Step = Steps.Dequeue();
         }
@@ -159,9 +167,15 @@ static class Ui
         }
         if (!Finished)
         {
-            Invoker.Invoke(new MethodInvoker(() => Fail(new TimeoutException())));
+            string Open = "";
+            Invoker.Invoke(new MethodInvoker(() =>
+            {
+                Open = string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + " " + f.DialogResult + " " + Describe(f)));
+                Fail(new TimeoutException());
+            }));
             Done.WaitOne(5000);
-            throw new TimeoutException("Screens still open; steps left: " + Left);
+            throw new TimeoutException("Screens still open: " + Open + "; steps left: " + Left + "; messages: " + string.Join(" / ", Messages),
+                Errors.Count > 0 ? Errors[0] : null);
         }
         if (Errors.Count > 0)
             throw new Exception("Failed on the UI thread", Errors[0]);
@@ -188,6 +202,12 @@ static class Ui
         Send(Target, 0x100, (int)K);
         if (K == Keys.Return || K == Keys.Escape)
             Send(Target, 0x102, K == Keys.Return ? '\r' : 27);
+    }
+
+    /// <summary>A key pressed in the screen's barcode box.</summary>
+    public static void BarcodeKey(Form f, Keys K)
+    {
+        Key(Get<TextBox>(f, "textBoxBarcode"), K);
     }
 
     public static void Char(Control Target, char C)
