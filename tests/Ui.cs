@@ -193,12 +193,16 @@ static class Ui
         typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Target, new object[] { m });
     }
 
+    static Control FocusedIn(Control Target)
+    {
+        Form f = Target as Form;
+        return f != null && f.ActiveControl != null ? f.ActiveControl : Target;
+    }
+
     /// <summary>A key pressed while Target has focus (a form: its focused control).</summary>
     public static void Key(Control Target, Keys K)
     {
-        Form f = Target as Form;
-        if (f != null && f.ActiveControl != null)
-            Target = f.ActiveControl;
+        Target = FocusedIn(Target);
         Send(Target, 0x100, (int)K);
         if (K == Keys.Return || K == Keys.Escape)
             Send(Target, 0x102, K == Keys.Return ? '\r' : 27);
@@ -212,9 +216,7 @@ static class Ui
 
     public static void Char(Control Target, char C)
     {
-        Form f = Target as Form;
-        if (f != null && f.ActiveControl != null)
-            Target = f.ActiveControl;
+        Target = FocusedIn(Target);
         Send(Target, 0x102, C);
     }
 
