@@ -188,13 +188,14 @@ public class PLUFile
 
     /// <summary>
     /// Accepts a code as typed or scanned, or as the user file stores it, and normalises it as
-    /// FormEnquiry.ManipulateBarcode does. A random-weight EAN-13 (starting with 2) that is not on
+    /// FormEnquiry.ManipulateBarcode does; a UPC-A code it has padded already (13 digits) is
+    /// not padded again. A random-weight EAN-13 (starting with 2) that is not on
     /// file itself finds its item by its first seven digits.
     /// </summary>
     public bool BinSearchForBarcode(string Barcode, string Symbology)
     {
         string Code = Barcode.Trim();
-        if (Symbology == "UPC A\0" && AcceptLeadingZeroes && PadUPC)
+        if (Symbology == "UPC A\0" && AcceptLeadingZeroes && PadUPC && Code.Length == 12)
             Code = '0' + Code;
         if (!AcceptLeadingZeroes && IsNumeric(Code))
             Code = Code.TrimStart('0');

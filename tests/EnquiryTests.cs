@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using BLCommon;
+using datalogic.hardware;
 using SolreNo;
 using Xunit;
 
@@ -8,17 +9,20 @@ public class EnquiryTests
 {
     /// <summary>
     /// F1 opens the captured lines on the last one; a looked-up repeat shows Next and Prev; F2
-    /// rewrites the line's quantity and totals, and the capture screen's grand total follows.
+    /// rewrites the line's quantity and totals, and the capture screen's grand total follows; a
+    /// scanned UPC-A of a captured item shows that item.
     /// </summary>
     [Fact]
     public void EnquiryBrowsesLooksUpAndChangesAQuantity()
     {
         TestData.Reset();
-        string Last = null, First = null, Count = null, Desc = null, Qty = null, Total = null;
+        string Last = null, First = null, Count = null, Desc = null, Qty = null, Total = null, UpcDesc = null, UpcCount = null;
         bool Prev = false, Next = false, ChangeOnWeighed = true;
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "E"));
         Ui.On<FormStocktake>(f =>
         {
+            Laser.Scan("UPC A", "012345678905");
+            Ui.Enter(f, "textBoxQty", "10");
             Ui.Enter(f, "textBoxBarcode", "9300000000017");
             Ui.Enter(f, "textBoxQty", "3");
             Ui.Enter(f, "textBoxBarcode", "2100001012345");
@@ -41,21 +45,26 @@ public class EnquiryTests
             Ui.BarcodeKey(f, Keys.F2);
             Ui.Enter(f, "textBoxQty", "5");
             Qty = Ui.Label(f, "labelQty");
+            Laser.Scan("UPC A", "012345678905");
+            UpcDesc = Ui.Label(f, "labelDesc");
+            UpcCount = Ui.Label(f, "labelRecCount");
             Ui.BarcodeKey(f, Keys.Escape);
         });
         Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.BarcodeKey(f, Keys.Escape); });
         Ui.Run(() => new FormStocktake(Defines.Func.TOCreate, Ui.Scanner, "Capture", Color.Gold).ShowDialog());
 
-        Assert.Equal("3/3", Last);
+        Assert.Equal("4/4", Last);
         Assert.False(ChangeOnWeighed);
-        Assert.Equal("1/3", First);
-        Assert.Equal("1/3", Count);
+        Assert.Equal("1/4", First);
+        Assert.Equal("2/4", Count);
         Assert.Equal("Plain Widget", Desc);
         Assert.True(Next);
         Assert.False(Prev);
         Assert.Equal("5", Qty);
+        Assert.Equal("Batteries AA 4pk", UpcDesc);
+        Assert.Equal("1/4", UpcCount);
         string[] Lines = TestData.Lines("V3_RMSScan_TOCreate_E.txt");
-        Assert.StartsWith("            9300000000017|     12.50|     24.75|      5.000|", Lines[0]);
-        Assert.Equal((24.75 + 16.03 + 4.95).ToString("c2"), Total);
+        Assert.StartsWith("            9300000000017|     12.50|     24.75|      5.000|", Lines[1]);
+        Assert.Equal((64.90 + 24.75 + 16.03 + 4.95).ToString("c2"), Total);
     }
 }
