@@ -257,10 +257,18 @@ public class GS1_128
                 AIFieldResultRecord.FormattedData = AIFieldResultRecord.RawData; //typically the numbers remain the same
                 if (AIParamTable[i].HasDecimalPlaces)
                 {
+                    if (DecimalPlaces > AIFieldResultRecord.FormattedData.Length)
+                    {
+                        return false;
+                    }
                     if (DecimalPlaces > 0)
                     {                        
                         AIFieldResultRecord.FormattedData = AIFieldResultRecord.FormattedData.Insert(AIFieldResultRecord.FormattedData.Length - DecimalPlaces, ".");
                         AIFieldResultRecord.FormattedData = AIFieldResultRecord.FormattedData.TrimStart('0');   
+                        if (AIFieldResultRecord.FormattedData.StartsWith("."))
+                        {
+                            AIFieldResultRecord.FormattedData = "0" + AIFieldResultRecord.FormattedData;
+                        }
                     }
                 }
 
@@ -303,6 +311,7 @@ public class GS1_128
             }
             else
             {
+                AIResultTable.Clear();
                 return false;
             }
         }

@@ -259,6 +259,14 @@ using System.Windows.Forms;
                                        
          WriteBuffer = UTF8.GetBytes(UserRecStr);
 
+         // A field wider than its column, or a character of more than one byte, would make the
+         // record longer than USERRECLEN: such a record is refused, not cut short.
+         if (WriteBuffer.Length != USERRECLEN)
+         {
+            MessageBox.Show("Error Writing User File - Invalid Data Format","Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1);
+            return(false);
+         }
+
          fsUser.Seek(RecordNb * USERRECLEN,SeekOrigin.Begin);
         
          // Exactly USERRECLEN bytes are written. Writing at RecordCount extends the file by one
@@ -311,9 +319,6 @@ using System.Windows.Forms;
 	/// </summary>
 	public bool CreateNewRecord(string Barc,double CostPrc, double SalePrc, double Qty, string SerialNb1, string SerialNb2, string SerialNb3)
 	{
-        CostPriceGT += CostPrc * Qty;
-		SalePriceGT += SalePrc * Qty;
-
 		Barcode = Barc;
 
 		CostPriceTot = CostPrc * Qty;
@@ -324,7 +329,13 @@ using System.Windows.Forms;
 		SerialNumber2 = SerialNb2;
 		SerialNumber3 = SerialNb3;
 		
-        return(AppendRecord());
+		// The grand totals count only records that were written.
+		if (!AppendRecord())
+			return(false);
+
+        CostPriceGT += CostPrc * Qty;
+		SalePriceGT += SalePrc * Qty;
+        return(true);
 
 	}	
 

@@ -88,25 +88,32 @@ public class CaptureTests
 
     /// <summary>
     /// On PO Receive a serialised item asks for its serials, typed or scanned, and writes one
-    /// line per unit; a stocktake does not ask.
+    /// line per unit; a serial too long for its field is refused, not cut short; a stocktake
+    /// does not ask.
     /// </summary>
     [Fact]
     public void SerialNumbersAreCapturedOneLinePerUnit()
     {
         TestData.Reset();
+        string Total = null;
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "R"));
         Ui.On<FormStocktake>(f =>
         {
             Ui.Enter(f, "textBoxBarcode", "9300000000031");
-            Ui.Enter(f, "textBoxQty", "2");
+            Ui.Enter(f, "textBoxQty", "3");
         });
         Ui.On<FormGetString>(f => { Laser.Scan("Code 128", "SN-A1"); Ui.Key(f, Keys.Return); });
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-A2"));
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-B1"));
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-B2"));
-        Ui.On<FormStocktake>(f => Ui.BarcodeKey(f, Keys.Escape));
+        Ui.On<FormGetString>(f => { Laser.Scan("Code 128", "SN-0123456789-ABCDEFGH"); Ui.Key(f, Keys.Return); });
+        Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "SN-C2"));
+        Ui.Answer(DialogResult.OK);
+        Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.BarcodeKey(f, Keys.Escape); });
         RunCapture(Defines.Func.POReceive);
 
+        Assert.Equal(new[] { "Error Writing User File - Invalid Data Format" }, Ui.Messages);
+        Assert.Equal(298.0.ToString("c2"), Total);
         string[] Lines = TestData.Lines("V3_RMSScan_POReceive_R.txt");
         Assert.Equal(2, Lines.Length);
         Assert.EndsWith("|      1.000|", Lines[0].Substring(0, 60));

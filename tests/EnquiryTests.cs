@@ -10,12 +10,14 @@ public class EnquiryTests
     /// <summary>
     /// F1 opens the captured lines on the last one; a looked-up repeat shows Next and Prev; F2
     /// rewrites the line's quantity and totals, and the capture screen's grand total follows; a
-    /// scanned UPC-A of a captured item shows that item.
+    /// scanned UPC-A of a captured item shows that item. A weighed item's quantity can't be
+    /// changed, and a GS1-128 code without a GTIN says so once, with the scanned code.
     /// </summary>
     [Fact]
     public void EnquiryBrowsesLooksUpAndChangesAQuantity()
     {
         TestData.Reset();
+        new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName).SaveSetting("General", "EnableGS1128", true);
         string Last = null, First = null, Count = null, Desc = null, Qty = null, Total = null, UpcDesc = null, UpcCount = null;
         bool Prev = false, Next = false, ChangeOnWeighed = true;
         Ui.On<FormGetString>(f => Ui.Enter(f, "textBoxString", "E"));
@@ -35,6 +37,8 @@ public class EnquiryTests
             Last = Ui.Label(f, "labelRecCount");
             Ui.BarcodeKey(f, Keys.Up);
             ChangeOnWeighed = Ui.Get<Button>(f, "BtnChangeQty").Visible;
+            Ui.Enter(f, "textBoxBarcode", "2100001000000");
+            ChangeOnWeighed |= Ui.Get<Button>(f, "BtnChangeQty").Visible;
             Ui.BarcodeKey(f, Keys.Left);
             First = Ui.Label(f, "labelRecCount");
             Ui.Enter(f, "textBoxBarcode", "9300000000017");
@@ -48,8 +52,10 @@ public class EnquiryTests
             Laser.Scan("UPC A", "012345678905");
             UpcDesc = Ui.Label(f, "labelDesc");
             UpcCount = Ui.Label(f, "labelRecCount");
+            Laser.Scan("Ean 128", "9300000000017");
             Ui.BarcodeKey(f, Keys.Escape);
         });
+        Ui.Answer(DialogResult.OK);
         Ui.On<FormStocktake>(f => { Total = Ui.Label(f, "labelSellGT"); Ui.BarcodeKey(f, Keys.Escape); });
         Ui.Run(() => new FormStocktake(Defines.Func.TOCreate, Ui.Scanner, "Capture", Color.Gold).ShowDialog());
 
@@ -63,6 +69,7 @@ public class EnquiryTests
         Assert.Equal("5", Qty);
         Assert.Equal("Batteries AA 4pk", UpcDesc);
         Assert.Equal("1/4", UpcCount);
+        Assert.Equal(new[] { "Failed to decode barcode (1)\n\n|9300000000017|" }, Ui.Messages);
         string[] Lines = TestData.Lines("V3_RMSScan_TOCreate_E.txt");
         Assert.StartsWith("            9300000000017|     12.50|     24.75|      5.000|", Lines[1]);
         Assert.Equal((64.90 + 24.75 + 16.03 + 4.95).ToString("c2"), Total);

@@ -20,7 +20,7 @@ public class FileChooserTests
 
     /// <summary>
     /// No file: asks for an identifier. One: asks whether to add to it. Several: a list to pick
-    /// from. Cancel and X back out with an empty name.
+    /// from. Cancel, X, and OK with nothing picked back out with an empty name.
     /// </summary>
     [Fact]
     public void ChooserTakesNoneOneOrSeveralFiles()
@@ -56,6 +56,13 @@ public class FileChooserTests
         Assert.Equal(Quote + Picked + ".txt", Chosen);
         Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Return));
         Ui.On<FormSelectUserFile>(f => Ui.Get<Button>(f, "buttonClose").PerformClick());
+        Assert.Equal("", Choose());
+        Ui.On<FormQuestion>(f => Ui.Key(f, Keys.Return));
+        Ui.On<FormSelectUserFile>(f =>
+        {
+            Ui.Get<ListView>(f, "listViewFiles").Items[0].Selected = false;
+            Ui.Key(f, Keys.Return);
+        });
         Assert.Equal("", Choose());
     }
 }

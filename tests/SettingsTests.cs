@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BLCommon;
+using datalogic.hardware;
 using SolreNo;
 using Xunit;
 
@@ -31,6 +32,8 @@ public class SettingsTests
     {
         Ui.On<FormStocktake>(f =>
         {
+            Laser.Scan("Ean 128", "9300000000017");
+            Ui.Enter(f, "textBoxQty", "2");
             Ui.Enter(f, "textBoxBarcode", "01093000000000623103001250");
             Ui.BarcodeKey(f, Keys.Escape);
         });
@@ -42,6 +45,7 @@ public class SettingsTests
     /// <summary>
     /// Options saved with GS1-128, Auto-Populate Qty and AI 310y load back checked, and the
     /// capture screen then posts a GS1-128 code's weight; before that the code is not on file.
+    /// A GS1-128 scan without a GTIN is looked up as scanned, before and after.
     /// </summary>
     [Fact]
     public void SavedOptionsChangeHowTheCaptureScreenReadsAGS1Code()
@@ -76,8 +80,9 @@ public class SettingsTests
         CaptureGS1Code(false);
         Assert.Empty(Ui.Messages);
         string[] Lines = TestData.Lines("V3_RMSScan_PI_G.txt");
-        Assert.Single(Lines);
-        Assert.StartsWith("           09300000000062|     17.50|     31.13|      1.250|", Lines[0]);
+        Assert.Equal(3, Lines.Length);
+        Assert.StartsWith("            9300000000017|      5.00|      9.90|      2.000|", Lines[1]);
+        Assert.StartsWith("           09300000000062|     17.50|     31.13|      1.250|", Lines[2]);
     }
 
     [Fact]

@@ -198,11 +198,10 @@ public static class GenFuncs
         RegistryKey CurrentUser = Registry.CurrentUser;
         try
         {
-            RegistryKey Key;
             // CreateSubKey opens the key if it already exists, so SetValue overwrites any earlier
             // AppVer.
-            Key = CurrentUser.CreateSubKey("Software\\EvnoTia\\" + AppName);
-            Key.SetValue("AppVer", AppVer);
+            using (RegistryKey Key = CurrentUser.CreateSubKey("Software\\EvnoTia\\" + AppName))
+                Key.SetValue("AppVer", AppVer);
             return true;
         }
         catch (Exception e)

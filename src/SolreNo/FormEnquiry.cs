@@ -490,7 +490,8 @@ namespace SolreNo
 					textBoxBarcode.Enabled = true;
 					textBoxBarcode.Text = "";
 					textBoxBarcode.Focus();
-					BtnChangeQty.Visible = true;
+					// The quantity of a random-weight EAN item cannot be changed on this screen.
+					BtnChangeQty.Visible = !EnqPLUFile.CurrPLURec.IsRandomWeightEANCode;
 					labelNewQtyLabel.Visible = false;
 					textBoxQty.Visible = false;
 					break;
@@ -639,6 +640,7 @@ namespace SolreNo
 		public string ManipulateBarcode(string BarcodeIn,string BarcodeTypeIn)
         {
             bool rc=false;
+            string GTIN;
 
     		BarcodeIn = BarcodeIn.Trim();
 
@@ -661,13 +663,12 @@ namespace SolreNo
                     if (GS1_128Lib.ParseOneGS1128Barcode(BarcodeIn))
                     {
                         // AI 01 is tried first and AI 90 only if 01 is absent. If neither is
-                        // present, the method returns an empty string and the search runs on
-                        // blanks.
-                        rc = GS1_128Lib.GetRawDataByAI("01", out BarcodeIn);
+                        // present, the method returns an empty string and no search is made.
+                        rc = GS1_128Lib.GetRawDataByAI("01", out GTIN);
 
                         if (rc == false)
                         {
-                            rc = GS1_128Lib.GetRawDataByAI("90", out BarcodeIn);
+                            rc = GS1_128Lib.GetRawDataByAI("90", out GTIN);
                         }
 
                         if (rc == false)
@@ -676,6 +677,7 @@ namespace SolreNo
                             DoFormState(FormStates.ItemNotFoundAskBarcode);
                             return "";
                         }
+                        BarcodeIn = GTIN;
                     }
                     else
                     {
@@ -708,6 +710,11 @@ namespace SolreNo
 			string scanbarcode = string.Copy(barcodestr);
 
 			scanbarcode = ManipulateBarcode(scanbarcode,symbology);
+			// An empty result means the barcode failed to decode, which has already been shown.
+			if(scanbarcode.Length == 0)
+			{
+				return;
+			}
 			// An item must already be captured in the user file before it is looked up in the PLU
 			// file. An uncaptured item never shows its PLU details here.
 			if(EnqUserFile.SeqSearchForFirstBarcode(scanbarcode) == true)

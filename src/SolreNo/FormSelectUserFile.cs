@@ -161,6 +161,8 @@ namespace SolreNo
 		/// </summary>
 		private void DoOK()
 		{
+			// With nothing selected, OK gives an empty name, as Cancel does.
+			SelectedFilename = "";
 			for(int i = 0; i < listViewFiles.Items.Count; i ++)
 			{
 				if(listViewFiles.Items[i].Selected)
@@ -351,10 +353,12 @@ namespace SolreNo
 				BLCommon.FormQuestion f = new BLCommon.FormQuestion("A " + GetFuncNameByFunc(TheFunc) + " file exists.\r\n\r\n" + TempIdentifier + "\r\n\r\nAdd to this file?\r\n\r\n(Select No to start a new one)");
 				if(f.ShowDialog() == DialogResult.No)
 				{
+					f.Dispose();
 					return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
 				}
 				else
 				{
+					f.Dispose();
 					return FileList[0];
 				}
 			}
@@ -363,10 +367,12 @@ namespace SolreNo
 				BLCommon.FormQuestion f = new BLCommon.FormQuestion(GetFuncNameByFunc(TheFunc) + " files already exist.\r\n\r\nAdd to an existing file?\r\n\r\n(Select No to start a new one)");
 				if(f.ShowDialog() == DialogResult.No)
 				{
+					f.Dispose();
 					return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
 				}
 				else
 				{
+					f.Dispose();
 					// Items are added in FileList order, which DoOK relies on to map a selected
 					// index back to a path.
 					for(long i = 0; i < FileList.Length; i ++)

@@ -338,7 +338,7 @@ namespace SolreNo
         /// </summary>
         private void LookupBarcode(string barcodestr, string symbology)
         {
-            string GS1Barcode, BarcodeType;
+            string GS1Barcode, BarcodeType, GTIN;
             bool BarcodeDataFound = false;
             string ExtractedAIData;
             
@@ -358,14 +358,15 @@ namespace SolreNo
                     if (GS1_128Lib.ParseOneGS1128Barcode(GS1Barcode))    // en gs1 - carefull to copy barcode becuase parser changes the Gst128 string
                     {
                         // GTIN has AI 01 or 90
-                        BarcodeDataFound = GS1_128Lib.GetRawDataByAI("01", out barcodestr);
+                        BarcodeDataFound = GS1_128Lib.GetRawDataByAI("01", out GTIN);
                         if (!BarcodeDataFound)
                         {
-                            BarcodeDataFound = GS1_128Lib.GetRawDataByAI("90", out barcodestr);
+                            BarcodeDataFound = GS1_128Lib.GetRawDataByAI("90", out GTIN);
                         }
 
                         if (BarcodeDataFound)
                         {
+                            barcodestr = GTIN;
                             if (!ItemPLUFile.BinSearchForBarcode(barcodestr,symbology))
                             {
                                 beeper1.Beep(700, 400);
@@ -723,7 +724,9 @@ namespace SolreNo
                         DoFormState(FormStates.ClearAll);
                     }
                 }
+                FormAsk2.Dispose();
             }
+            FormAsk.Dispose();
         }
 
         private void BtnEnquiry_Click(object sender, EventArgs e)
