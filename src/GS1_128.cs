@@ -33,11 +33,10 @@ public class GS1_128
     public GS1_128(char GroupSeparatorChar, bool HasLeadingGroupSeparator)
     {
         FGroupSeparatorChar = GroupSeparatorChar;
-        FHasLeadingGroupSeparator = HasLeadingGroupSeparator; //HasLeadingGroupSeparator
+        FHasLeadingGroupSeparator = HasLeadingGroupSeparator;
         AIParamTable = new List<AIParamRecord>();
         InitAITable();
         AIResultTable = new List<AIResultRecord>();
-        AIResultTable.Clear();
     }
 
     private void AddAIRec(string AICode, bool HasDecimalPlaces, bool HasSequenceNb, int MinDataLength, int MaxDataLength, string Description)
@@ -50,8 +49,7 @@ public class GS1_128
         MyRec.MaxDataLength = MaxDataLength;
         MyRec.Description = Description;
 
-        AIParamTable.Add(new AIParamRecord()); //Add a blank object record to the end
-        AIParamTable[AIParamTable.Count - 1] = MyRec;
+        AIParamTable.Add(MyRec);
     }
 
 
@@ -304,10 +302,7 @@ public class GS1_128
             bool AIMatchFound = GetOneFieldData(ref BarcodeIn, out AIFieldResultRecord);
             if (AIMatchFound == true)
             {
-                AIResultRecord TempResultRec = new AIResultRecord();
-                TempResultRec = AIFieldResultRecord;
-                AIResultTable.Add(new AIResultRecord()); //Add a blank object record to the end
-                AIResultTable[AIResultTable.Count - 1] = TempResultRec;
+                AIResultTable.Add(AIFieldResultRecord);
             }
             else
             {
@@ -351,15 +346,15 @@ public class GS1_128
         return false;
     }
         
-    public bool GetAIDescriptionByAI(string AIStr, out string AIAIDescriptionOut)
+    public bool GetAIDescriptionByAI(string AIStr, out string AIDescriptionOut)
     {
-        AIAIDescriptionOut = "";
+        AIDescriptionOut = "";
 
         for (int i = 0; i < AIResultTable.Count; i++)
         {
             if (AIResultTable[i].AICode == AIStr)
             {
-                AIAIDescriptionOut = AIResultTable[i].Description;
+                AIDescriptionOut = AIResultTable[i].Description;
                 return true;
             }
         }

@@ -118,17 +118,15 @@ using System.Windows.Forms;
 		
 	  try
       {
-         Encoding UTF8 = Encoding.UTF8;
-       
          Byte[] ReadBuffer = new Byte[USERRECLEN]; 
       
          fsUser.Seek(RecordNb * USERRECLEN,SeekOrigin.Begin);
          fsUser.Read(ReadBuffer,0,USERRECLEN); 
 
-         UserRecStr = UTF8.GetString(ReadBuffer,0,USERRECLEN);
+         UserRecStr = Encoding.UTF8.GetString(ReadBuffer,0,USERRECLEN);
          
          // Fields are split on '|'. The last token still carries the CR LF, which Trim removes.
-         String[] Tokens = UserRecStr.Split('|','|','|','|');
+         String[] Tokens = UserRecStr.Split('|');
 
          this.Barcode = Tokens[0];
          this.CostPriceTot = Convert.ToDouble(Tokens[1]);
@@ -250,14 +248,12 @@ using System.Windows.Forms;
 		
       try
       {
-         Encoding UTF8 = Encoding.UTF8;
-       
-         Byte[] WriteBuffer = new Byte[USERRECLEN]; 
+         Byte[] WriteBuffer;
 		
-		 UserRecStr = String.Format("{0,25}|{1,10}|{2,10}|{3,11}|{4:17}|{5,-20}|{6,-20}|{7,-20}\r\n",
+		 UserRecStr = String.Format("{0,25}|{1,10}|{2,10}|{3,11}|{4,17}|{5,-20}|{6,-20}|{7,-20}\r\n",
             Barcode,CostPriceTotStr,SalePriceTotStr,QuantityStr,GetDateTimeStr(DateTime.Now),SerialNumber1,SerialNumber2,SerialNumber3);
                                        
-         WriteBuffer = UTF8.GetBytes(UserRecStr);
+         WriteBuffer = Encoding.UTF8.GetBytes(UserRecStr);
 
          // A field wider than its column, or a character of more than one byte, would make the
          // record longer than USERRECLEN: such a record is refused, not cut short.
