@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace SolreNo
 {
 	/// <summary>
-	// Summary description for FormEnquiry.
+	/// Summary description for FormEnquiry.
 	/// </summary>
 	public class FormEnquiry : System.Windows.Forms.Form
 	{
@@ -551,7 +551,7 @@ namespace SolreNo
 
             // Char 29 is passed as the field separator, which is the GS1 group separator between
             // variable-length AIs.
-            GS1_128Lib = new GS1_128((char)29, false);
+            GS1_128Lib = new GS1_128('\u001D', false);
 
             GetSettingsFromIniFile();
 
@@ -707,9 +707,7 @@ namespace SolreNo
             btnNext.Visible = false;
             btnPrev.Visible = false;
 
-			string scanbarcode = string.Copy(barcodestr);
-
-			scanbarcode = ManipulateBarcode(scanbarcode,symbology);
+			string scanbarcode = ManipulateBarcode(barcodestr,symbology);
 			// An empty result means the barcode failed to decode, which has already been shown.
 			if(scanbarcode.Length == 0)
 			{
@@ -751,8 +749,8 @@ namespace SolreNo
 			{
 				// The quantity is rounded to three decimals before it is stored. For example,
 				// "2.34567" gives "    2.346", which is then parsed back to 2.346.
-				ConvertedStr = string.Format("{0,9:f3}", double.Parse((textBoxQty.Text)));
-                QtyEntered = (double.Parse(ConvertedStr));
+				ConvertedStr = string.Format("{0,9:f3}", double.Parse(textBoxQty.Text));
+                QtyEntered = double.Parse(ConvertedStr);
 			}
 			catch
 			{
@@ -767,8 +765,8 @@ namespace SolreNo
 				{
 					// This only checks that the text is an integer. The value is then parsed again
 					// without rounding, so it replaces the rounded value from above.
-					int.Parse((textBoxQty.Text));
-                    QtyEntered = (double.Parse(textBoxQty.Text));
+					int.Parse(textBoxQty.Text);
+                    QtyEntered = double.Parse(textBoxQty.Text);
 				}
 				catch
 				{
@@ -879,7 +877,7 @@ namespace SolreNo
 		{
 			// Marking Enter as handled stops the beep or newline. The lookup itself is done in
 			// KeyDown.
-			if(e.KeyChar == (char)13)
+			if(e.KeyChar == '\r')
 			{
 				// We are handling the keypress event and don't need to send it to the control
 				e.Handled = true;
@@ -888,7 +886,7 @@ namespace SolreNo
 
 		private void textBoxQty_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if(e.KeyChar == (char)13)
+			if(e.KeyChar == '\r')
 			{
 				// We are handling the keypress event and don't need to send it to the control
 				e.Handled = true;

@@ -497,13 +497,13 @@ namespace SolreNo
         {
             // KeyPreview routes digits here from any control. Focusing the button and pumping
             // events first lets the blue focus colour paint before the modal form takes over.
-            if (e.KeyChar == (char)'1') { btnMenuItem1.Focus(); Application.DoEvents(); DoMenuItem1(); return; }
-            if (e.KeyChar == (char)'2') { btnMenuItem2.Focus(); Application.DoEvents(); DoMenuItem2(); return; }
-            if (e.KeyChar == (char)'3') { btnMenuItem3.Focus(); Application.DoEvents(); DoMenuItem3(); return; }
-            if (e.KeyChar == (char)'4') { btnMenuItem4.Focus(); Application.DoEvents(); DoMenuItem4(); return; }
-            if (e.KeyChar == (char)'5') { btnMenuItem5.Focus(); Application.DoEvents(); DoMenuItem5(); return; }
-            if (e.KeyChar == (char)'6') { btnMenuItem6.Focus(); Application.DoEvents(); DoMenuItem6(); return; }
-            if (e.KeyChar == (char)'7') { btnMenuItem7.Focus(); Application.DoEvents(); DoMenuItem7(); return; }
+            if (e.KeyChar == '1') { btnMenuItem1.Focus(); Application.DoEvents(); DoMenuItem1(); return; }
+            if (e.KeyChar == '2') { btnMenuItem2.Focus(); Application.DoEvents(); DoMenuItem2(); return; }
+            if (e.KeyChar == '3') { btnMenuItem3.Focus(); Application.DoEvents(); DoMenuItem3(); return; }
+            if (e.KeyChar == '4') { btnMenuItem4.Focus(); Application.DoEvents(); DoMenuItem4(); return; }
+            if (e.KeyChar == '5') { btnMenuItem5.Focus(); Application.DoEvents(); DoMenuItem5(); return; }
+            if (e.KeyChar == '6') { btnMenuItem6.Focus(); Application.DoEvents(); DoMenuItem6(); return; }
+            if (e.KeyChar == '7') { btnMenuItem7.Focus(); Application.DoEvents(); DoMenuItem7(); return; }
          
         }
 

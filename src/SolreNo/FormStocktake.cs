@@ -342,7 +342,7 @@ namespace SolreNo
             bool BarcodeDataFound = false;
             string ExtractedAIData;
             
-            // Automatic extraction of GTIN, Weight and Quty from barcode if we have encoded
+            // Automatic extraction of GTIN, weight and quantity from a GS1-128 barcode
             if (EnableGS1128)
             {
                 // The last character of the scanner's type text is dropped before comparing. Keyed
@@ -353,9 +353,9 @@ namespace SolreNo
                 // GS1-128 even when the symbology is unknown.
                 if (BarcodeType == "Ean 128" || barcodestr.Length > 14)   // Probably a GS1-128 barcode
                 {
-                    GS1Barcode = string.Copy(barcodestr);
+                    GS1Barcode = barcodestr;
 
-                    if (GS1_128Lib.ParseOneGS1128Barcode(GS1Barcode))    // en gs1 - carefull to copy barcode becuase parser changes the Gst128 string
+                    if (GS1_128Lib.ParseOneGS1128Barcode(GS1Barcode))
                     {
                         // GTIN has AI 01 or 90
                         BarcodeDataFound = GS1_128Lib.GetRawDataByAI("01", out GTIN);
