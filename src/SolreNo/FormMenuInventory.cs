@@ -166,10 +166,10 @@ namespace SolreNo
             this.btnMenuItem7.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem7.TabIndex = 26;
             this.btnMenuItem7.Text = "Issue";
-            this.btnMenuItem7.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem7.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem7.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem7.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem7.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem7.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem7.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem7.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem5
             // 
@@ -180,10 +180,10 @@ namespace SolreNo
             this.btnMenuItem5.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem5.TabIndex = 24;
             this.btnMenuItem5.Text = "Receive";
-            this.btnMenuItem5.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem5.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem5.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem5.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem5.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem5.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem6
             // 
@@ -194,10 +194,10 @@ namespace SolreNo
             this.btnMenuItem6.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem6.TabIndex = 25;
             this.btnMenuItem6.Text = "Create";
-            this.btnMenuItem6.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem6.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem6.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem6.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem6.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem6.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem6.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem6.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem4
             // 
@@ -208,10 +208,10 @@ namespace SolreNo
             this.btnMenuItem4.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem4.TabIndex = 23;
             this.btnMenuItem4.Text = "Create";
-            this.btnMenuItem4.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem4.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem4.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem4.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem4.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem4.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem3
             // 
@@ -222,10 +222,10 @@ namespace SolreNo
             this.btnMenuItem3.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem3.TabIndex = 22;
             this.btnMenuItem3.Text = "Receive";
-            this.btnMenuItem3.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem3.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem3.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem3.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem3.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem3.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem2
             // 
@@ -236,10 +236,10 @@ namespace SolreNo
             this.btnMenuItem2.Size = new System.Drawing.Size(94, 44);
             this.btnMenuItem2.TabIndex = 21;
             this.btnMenuItem2.Text = "Create";
-            this.btnMenuItem2.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem2.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem2.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem2.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem2.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem2.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // btnMenuItem1
             // 
@@ -250,10 +250,10 @@ namespace SolreNo
             this.btnMenuItem1.Size = new System.Drawing.Size(214, 44);
             this.btnMenuItem1.TabIndex = 20;
             this.btnMenuItem1.Text = "Stocktake";
-            this.btnMenuItem1.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem1.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem1.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem1.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem1.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem1.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // label5
             // 
@@ -355,8 +355,8 @@ namespace SolreNo
             this.Name = "FormMenuInventory";
             this.Load += new System.EventHandler(this.FormMenu_Load);
             this.Closed += new System.EventHandler(this.FormMenu_Closed);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormSystem_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSystem_KeyDown);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormMenu_KeyPress);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMenu_KeyDown);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -392,9 +392,9 @@ namespace SolreNo
 
             kbdStatusLabel1.Stop();
             // The title and colour match this entry's menu button.
-            FormStocktake frm01 = new FormStocktake(Defines.Func.PI, BarcodeScanner, "Physical Inventory", Color.Bisque);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.PI, BarcodeScanner, "Physical Inventory", Color.Bisque);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -403,9 +403,9 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.POCreate, BarcodeScanner, "Create Purchase Order", Color.OrangeRed);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.POCreate, BarcodeScanner, "Create Purchase Order", Color.OrangeRed);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -413,9 +413,9 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.POReceive, BarcodeScanner, "Receive Goods", Color.LightSalmon);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.POReceive, BarcodeScanner, "Receive Goods", Color.LightSalmon);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -424,9 +424,9 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.TICreate, BarcodeScanner, "Create Transfer In", Color.DeepSkyBlue);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.TICreate, BarcodeScanner, "Create Transfer In", Color.DeepSkyBlue);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -434,9 +434,9 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.TIReceive, BarcodeScanner, "Receive Transfer In", Color.PowderBlue);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.TIReceive, BarcodeScanner, "Receive Transfer In", Color.PowderBlue);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -445,9 +445,9 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.TOCreate, BarcodeScanner, "Create Transfer Out", Color.Gold);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.TOCreate, BarcodeScanner, "Create Transfer Out", Color.Gold);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
@@ -456,18 +456,18 @@ namespace SolreNo
         {
             CheckDate();
             kbdStatusLabel1.Stop();
-            FormStocktake frm01 = new FormStocktake(Defines.Func.TOIssue, BarcodeScanner, "Issue Transfer Out", Color.Khaki);
-            frm01.ShowDialog();
-            frm01.Dispose();
+            FormStocktake frmStocktake = new FormStocktake(Defines.Func.TOIssue, BarcodeScanner, "Issue Transfer Out", Color.Khaki);
+            frmStocktake.ShowDialog();
+            frmStocktake.Dispose();
             kbdStatusLabel1.AlphaModeOff();
             kbdStatusLabel1.Start();
         }
 
         /// <summary>
         /// One handler serves all seven buttons and dispatches on which button raised the event. A
-        /// new button needs a line here, in btnMenuItem1_KeyDown and in FormSystem_KeyPress.
+        /// new button needs a line here, in btnMenuItem_KeyDown and in FormMenu_KeyPress.
         /// </summary>
-        private void btnMenuItem1_Click(object sender, System.EventArgs e)
+        private void btnMenuItem_Click(object sender, System.EventArgs e)
         {
             if (sender == btnMenuItem1) { DoMenuItem1(); return; }
             if (sender == btnMenuItem2) { DoMenuItem2(); return; }
@@ -478,7 +478,7 @@ namespace SolreNo
             if (sender == btnMenuItem7) { DoMenuItem7(); return; }
         }
 
-        private void btnMenuItem1_KeyDown(object sender, KeyEventArgs e)
+        private void btnMenuItem_KeyDown(object sender, KeyEventArgs e)
         {
             // Return on a focused button runs the same action as a click.
             if (e.KeyCode == Keys.Return)
@@ -493,7 +493,7 @@ namespace SolreNo
             }
         }
 
-        private void FormSystem_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        private void FormMenu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             // KeyPreview routes digits here from any control. Focusing the button and pumping
             // events first lets the blue focus colour paint before the modal form takes over.
@@ -507,7 +507,7 @@ namespace SolreNo
          
         }
 
-        private void FormSystem_KeyDown(object sender, KeyEventArgs e)
+        private void FormMenu_KeyDown(object sender, KeyEventArgs e)
         {
             // Because KeyPreview is on, Escape closes the menu whichever control has focus.
             if (e.KeyCode == Keys.Escape)
@@ -524,12 +524,12 @@ namespace SolreNo
         /// <summary>
         /// Blue text marks the focused button, since the same handler is wired to all seven.
         /// </summary>
-        private void btnMenuItem1_GotFocus(object sender, System.EventArgs e)
+        private void btnMenuItem_GotFocus(object sender, System.EventArgs e)
         {
             ((Button)sender).ForeColor = Color.Blue;
         }
 
-        private void btnMenuItem1_LostFocus(object sender, System.EventArgs e)
+        private void btnMenuItem_LostFocus(object sender, System.EventArgs e)
         {
             ((Button)sender).ForeColor = SystemColors.ControlText;
         }

@@ -50,10 +50,10 @@ namespace SolreNo
 			{
 				b.Font = new System.Drawing.Font("Tahoma", 14F, System.Drawing.FontStyle.Regular);
 				b.Size = new System.Drawing.Size(188, 44);
-				b.Click += new System.EventHandler(this.btnMenuItem1_Click);
-				b.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-				b.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-				b.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+				b.Click += new System.EventHandler(this.btnMenuItem_Click);
+				b.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+				b.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+				b.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
 			}
 			this.label1.Text = "1";
 			this.label1.Location = new System.Drawing.Point(18, 47);
@@ -121,8 +121,8 @@ namespace SolreNo
 			this.Text = Defines.ApplicationName;
 			this.Load += new System.EventHandler(this.FormMenu_Load);
 			this.Closed += new System.EventHandler(this.FormMenu_Closed);
-			this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormSystem_KeyPress);
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSystem_KeyDown);
+			this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormMenu_KeyPress);
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMenu_KeyDown);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
@@ -176,21 +176,21 @@ namespace SolreNo
 				MessageBox.Show("Incorrect Password", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 		}
 
-		private void btnMenuItem1_Click(object sender, System.EventArgs e)
+		private void btnMenuItem_Click(object sender, System.EventArgs e)
 		{
 			DoMenuItem(sender == btnMenuItem1 ? 1 : sender == btnMenuItem2 ? 2 : 3);
 		}
 
-		private void btnMenuItem1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void btnMenuItem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return)
-				btnMenuItem1_Click(sender, e);
+				btnMenuItem_Click(sender, e);
 		}
 
 		/// <summary>
 		/// KeyPreview is on, so digits 1 to 3 arrive here whichever control has focus.
 		/// </summary>
-		private void FormSystem_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void FormMenu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			if (e.KeyChar >= '1' && e.KeyChar <= '3')
 			{
@@ -201,7 +201,7 @@ namespace SolreNo
 			}
 		}
 
-		private void FormSystem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void FormMenu_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)
 				DoExit();
@@ -212,12 +212,12 @@ namespace SolreNo
 			DoExit();
 		}
 
-		private void btnMenuItem1_GotFocus(object sender, System.EventArgs e)
+		private void btnMenuItem_GotFocus(object sender, System.EventArgs e)
 		{
 			((Button)sender).ForeColor = Color.Blue;
 		}
 
-		private void btnMenuItem1_LostFocus(object sender, System.EventArgs e)
+		private void btnMenuItem_LostFocus(object sender, System.EventArgs e)
 		{
 			((Button)sender).ForeColor = SystemColors.ControlText;
 		}

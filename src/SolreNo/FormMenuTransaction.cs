@@ -76,10 +76,10 @@ namespace SolreNo
             this.btnMenuItem1.Size = new System.Drawing.Size(188, 44);
             this.btnMenuItem1.TabIndex = 0;
             this.btnMenuItem1.Text = "Sale";
-            this.btnMenuItem1.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem1.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem1.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem1.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem1.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem1.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // panel1
             // 
@@ -129,10 +129,10 @@ namespace SolreNo
             this.btnMenuItem2.Size = new System.Drawing.Size(188, 44);
             this.btnMenuItem2.TabIndex = 1;
             this.btnMenuItem2.Text = "Work Order";
-            this.btnMenuItem2.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem2.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem2.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem2.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem2.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem2.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // label2
             // 
@@ -166,10 +166,10 @@ namespace SolreNo
             this.btnMenuItem3.Size = new System.Drawing.Size(188, 44);
             this.btnMenuItem3.TabIndex = 4;
             this.btnMenuItem3.Text = "Quote";
-            this.btnMenuItem3.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem3.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem3.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem3.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem3.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem3.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // label4
             // 
@@ -189,10 +189,10 @@ namespace SolreNo
             this.btnMenuItem4.TabIndex = 7;
             this.btnMenuItem4.Text = "MenuItem4";
             this.btnMenuItem4.Visible = false;
-            this.btnMenuItem4.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem4.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem4.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem4.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem4.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem4.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // label5
             // 
@@ -212,10 +212,10 @@ namespace SolreNo
             this.btnMenuItem5.TabIndex = 10;
             this.btnMenuItem5.Text = "MenuItem5";
             this.btnMenuItem5.Visible = false;
-            this.btnMenuItem5.Click += new System.EventHandler(this.btnMenuItem1_Click);
-            this.btnMenuItem5.GotFocus += new System.EventHandler(this.btnMenuItem1_GotFocus);
-            this.btnMenuItem5.LostFocus += new System.EventHandler(this.btnMenuItem1_LostFocus);
-            this.btnMenuItem5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem1_KeyDown);
+            this.btnMenuItem5.Click += new System.EventHandler(this.btnMenuItem_Click);
+            this.btnMenuItem5.GotFocus += new System.EventHandler(this.btnMenuItem_GotFocus);
+            this.btnMenuItem5.LostFocus += new System.EventHandler(this.btnMenuItem_LostFocus);
+            this.btnMenuItem5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.btnMenuItem_KeyDown);
             // 
             // FormMenuTransaction
             // 
@@ -243,8 +243,8 @@ namespace SolreNo
             this.Name = "FormMenuTransaction";
             this.Load += new System.EventHandler(this.FormMenu_Load);
             this.Closed += new System.EventHandler(this.FormMenu_Closed);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormSystem_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSystem_KeyDown);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormMenu_KeyPress);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMenu_KeyDown);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -346,7 +346,7 @@ namespace SolreNo
 		/// Shared by all five buttons, with the sender picking the item. Hidden buttons 4 and 5
 		/// fall through without action.
 		/// </summary>
-		private void btnMenuItem1_Click(object sender, System.EventArgs e)
+		private void btnMenuItem_Click(object sender, System.EventArgs e)
 		{
 			if(sender == btnMenuItem1)
 			{
@@ -362,7 +362,7 @@ namespace SolreNo
 			}
 		}
 
-		private void btnMenuItem1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void btnMenuItem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if(e.KeyCode == Keys.Return)
 			{
@@ -385,7 +385,7 @@ namespace SolreNo
 		/// KeyPreview is on, so digits 1 to 3 arrive here whichever control has focus. Focus moves
 		/// first, and DoEvents lets the blue focus highlight paint before the modal form opens.
 		/// </summary>
-		private void FormSystem_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void FormMenu_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			if(e.KeyChar == '1')
 			{
@@ -410,7 +410,7 @@ namespace SolreNo
 		/// <summary>
 		/// Escape closes the menu from any control, since KeyPreview routes keys to the form first.
 		/// </summary>
-		private void FormSystem_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void FormMenu_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if(e.KeyCode == Keys.Escape)
 			{
@@ -423,12 +423,12 @@ namespace SolreNo
 			Close();
 		}
 
-		private void btnMenuItem1_GotFocus(object sender, System.EventArgs e)
+		private void btnMenuItem_GotFocus(object sender, System.EventArgs e)
 		{
 			((Button)sender).ForeColor = Color.Blue;
 		}
 
-		private void btnMenuItem1_LostFocus(object sender, System.EventArgs e)
+		private void btnMenuItem_LostFocus(object sender, System.EventArgs e)
 		{
 			((Button)sender).ForeColor = SystemColors.ControlText;
 		}

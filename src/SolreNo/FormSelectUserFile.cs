@@ -118,7 +118,7 @@ namespace SolreNo
             this.btnCancel.TabIndex = 21;
             this.btnCancel.TabStop = false;
             this.btnCancel.Text = "Esc - Cancel";
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click_1);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // FormSelectUserFile
             // 
@@ -391,7 +391,7 @@ namespace SolreNo
 			}
 		}
 
-		private void btnCancel_Click_1(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			DoCancel();
 		}

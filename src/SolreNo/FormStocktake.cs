@@ -81,12 +81,12 @@ namespace SolreNo
         private System.Windows.Forms.Label labelSale;
         private System.Windows.Forms.Label labelSaleText;
 
-        public FormStocktake(Defines.Func FuncType, BLLaserScanner TheScanner, String Title, Color BackgoundColor)
+        public FormStocktake(Defines.Func FuncType, BLLaserScanner TheScanner, String Title, Color BackgroundColor)
         {
             InitializeComponent();
             labelTitle.Text = Title;
             this.TheFunc = FuncType;
-            this.BackColor = BackgoundColor;
+            this.BackColor = BackgroundColor;
             this.BarcodeScanner = TheScanner;
         }
 
