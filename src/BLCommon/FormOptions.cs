@@ -236,14 +236,14 @@ namespace BLCommon
     /// </summary>
     private void GetOptionsFromIniFile()
 	{
-        BLXMLIniFile ini = new BLXMLIniFile("\\Backup\\BLData", "SolreNo");
+        BLXMLIniFile ini = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
    
         //General Options
-          checkBoxEnableGS1128.Checked   = ini.GetSetting("General","EnableGS1128", false);
-          checkBoxAutoPopQty.Checked     = ini.GetSetting("General","AutoPopQty", false);
-          checkBoxEnableAI30.Checked     = ini.GetSetting("General","EnableAI30", false);
-          checkBoxEnableAI310y.Checked   = ini.GetSetting("General","EnableAI310y", false);
-          checkBoxEnableAI315y.Checked   = ini.GetSetting("General","EnableAI315y", false);
+          checkBoxEnableGS1128.Checked   = ini.GetSetting(Defines.IniFileGenSectName,"EnableGS1128", false);
+          checkBoxAutoPopQty.Checked     = ini.GetSetting(Defines.IniFileGenSectName,"AutoPopQty", false);
+          checkBoxEnableAI30.Checked     = ini.GetSetting(Defines.IniFileGenSectName,"EnableAI30", false);
+          checkBoxEnableAI310y.Checked   = ini.GetSetting(Defines.IniFileGenSectName,"EnableAI310y", false);
+          checkBoxEnableAI315y.Checked   = ini.GetSetting(Defines.IniFileGenSectName,"EnableAI315y", false);
 
         // This runs after every box has been loaded so the enabled states match the loaded values,
         // not the designer defaults.
@@ -256,14 +256,14 @@ namespace BLCommon
 	/// </summary>
 	private bool SaveOptionsToIniFile()
 	{
-        BLXMLIniFile ini = new BLXMLIniFile("\\Backup\\BLData", "SolreNo");
+        BLXMLIniFile ini = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
  
 		//General Options
-        ini.SaveSetting("General","EnableGS1128", checkBoxEnableGS1128.Checked);
-        ini.SaveSetting("General","AutoPopQty",   checkBoxAutoPopQty.Checked);
-        ini.SaveSetting("General","EnableAI30",   checkBoxEnableAI30.Checked);
-        ini.SaveSetting("General","EnableAI310y", checkBoxEnableAI310y.Checked);
-        ini.SaveSetting("General","EnableAI315y", checkBoxEnableAI315y.Checked);
+        ini.SaveSetting(Defines.IniFileGenSectName,"EnableGS1128", checkBoxEnableGS1128.Checked);
+        ini.SaveSetting(Defines.IniFileGenSectName,"AutoPopQty",   checkBoxAutoPopQty.Checked);
+        ini.SaveSetting(Defines.IniFileGenSectName,"EnableAI30",   checkBoxEnableAI30.Checked);
+        ini.SaveSetting(Defines.IniFileGenSectName,"EnableAI310y", checkBoxEnableAI310y.Checked);
+        ini.SaveSetting(Defines.IniFileGenSectName,"EnableAI315y", checkBoxEnableAI315y.Checked);
 
         return true;
  	}

@@ -434,9 +434,9 @@ namespace SolreNo
 
         private void GetSettingsFromIniFile()
         {
-            BLXMLIniFile IniFile = new BLXMLIniFile("\\Backup\\BLData", "SolreNo");
+            BLXMLIniFile IniFile = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
 
-            EnableGS1128 = IniFile.GetSetting("General", "EnableGS1128", false);
+            EnableGS1128 = IniFile.GetSetting(Defines.IniFileGenSectName, "EnableGS1128", false);
 
         }
 

@@ -238,7 +238,7 @@ namespace SolreNo
 
 		public string GetIdentifierFromFilename(string Filename, Defines.Func TheFunc)
 		{
-			return GetIdentifierStringFromFname("\\Backup\\BLData\\", GetPrefixByFunc(TheFunc), ".txt", Filename);
+			return GetIdentifierStringFromFname(Defines.DataPath, GetPrefixByFunc(TheFunc), Defines.FnameSuffix, Filename);
 		}
 
 		/// <summary>
@@ -308,25 +308,25 @@ namespace SolreNo
 			switch(TheFunc)
 			{
 				case Defines.Func.PI:
-					return "V3_RMSScan_PI_";
+					return Defines.PIFnamePrefix;
 				case Defines.Func.POCreate:
-					return "V3_RMSScan_POCreate_";
+					return Defines.POCreateFnamePrefix;
 				case Defines.Func.POReceive:
-					return "V3_RMSScan_POReceive_";
+					return Defines.POReceiveFnamePrefix;
 				case Defines.Func.TICreate:
-					return "V3_RMSScan_TICreate_";
+					return Defines.TICreateFnamePrefix;
 				case Defines.Func.TIReceive:
-					return "V3_RMSScan_TIReceive_";
+					return Defines.TIReceiveFnamePrefix;
 				case Defines.Func.TOCreate:
-					return "V3_RMSScan_TOCreate_";
+					return Defines.TOCreateFnamePrefix;
 				case Defines.Func.TOIssue:
-					return "V3_RMSScan_TOIssue_";
+					return Defines.TOIssueFnamePrefix;
 				case Defines.Func.Sale:
-					return "TXN_RMSScan_Sale_";
+					return Defines.SaleFnamePrefix;
 				case Defines.Func.WorkOrder:
-					return "TXN_RMSScan_WorkOrder_";
+					return Defines.WorkOrderFnamePrefix;
 				case Defines.Func.Quote:
-					return "TXN_RMSScan_Quote_";
+					return Defines.QuoteFnamePrefix;
 			}
 			return "";
 		}
@@ -339,22 +339,22 @@ namespace SolreNo
 		public string GetUserFilename(Defines.Func TheFunc)
 		{
 			string TempPrefix = GetPrefixByFunc(TheFunc);
-			FileList = Directory.GetFiles("\\Backup\\BLData\\",TempPrefix + "*.txt");
+			FileList = Directory.GetFiles(Defines.DataPath,TempPrefix + "*" + Defines.FnameSuffix);
 			// Under Mono the folder and the name are joined with '/': keep the device's form.
 			for(int i = 0; i < FileList.Length; i ++)
-				FileList[i] = "\\Backup\\BLData\\" + Path.GetFileName(FileList[i]);
+				FileList[i] = Defines.DataPath + Path.GetFileName(FileList[i]);
 			if(FileList.Length == 0)
 			{
-				return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
+				return GetNewUserFilename(Defines.DataPath,TempPrefix,Defines.FnameSuffix,TheFunc);
 			}
 			else if(FileList.Length == 1)
 			{
-				string TempIdentifier = GetIdentifierStringFromFname("\\Backup\\BLData\\",TempPrefix,".txt",FileList[0]);
+				string TempIdentifier = GetIdentifierStringFromFname(Defines.DataPath,TempPrefix,Defines.FnameSuffix,FileList[0]);
 				BLCommon.FormQuestion f = new BLCommon.FormQuestion("A " + GetFuncNameByFunc(TheFunc) + " file exists.\r\n\r\n" + TempIdentifier + "\r\n\r\nAdd to this file?\r\n\r\n(Select No to start a new one)");
 				if(f.ShowDialog() == DialogResult.No)
 				{
 					f.Dispose();
-					return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
+					return GetNewUserFilename(Defines.DataPath,TempPrefix,Defines.FnameSuffix,TheFunc);
 				}
 				else
 				{
@@ -368,7 +368,7 @@ namespace SolreNo
 				if(f.ShowDialog() == DialogResult.No)
 				{
 					f.Dispose();
-					return GetNewUserFilename("\\Backup\\BLData\\",TempPrefix,".txt",TheFunc);
+					return GetNewUserFilename(Defines.DataPath,TempPrefix,Defines.FnameSuffix,TheFunc);
 				}
 				else
 				{
@@ -378,7 +378,7 @@ namespace SolreNo
 					for(long i = 0; i < FileList.Length; i ++)
 					{
 						ListViewItem li = new ListViewItem();
-						li.Text = GetIdentifierStringFromFname("\\Backup\\BLData\\",TempPrefix,".txt",FileList[i]);
+						li.Text = GetIdentifierStringFromFname(Defines.DataPath,TempPrefix,Defines.FnameSuffix,FileList[i]);
 						this.listViewFiles.Items.Add(li);
 					}
 					listViewFiles.Focus();

@@ -95,20 +95,20 @@ namespace SolreNo
             BLXMLIniFile IniFile;
 
             // Settings are read from the same folder as the PLU download.
-            IniFile = new BLXMLIniFile(@"\Backup\BLData", "SolreNo");
+            IniFile = new BLXMLIniFile(Defines.IniFilePath, Defines.IniFileAppName);
 
-            EnableGS1128 = IniFile.GetSetting("General", "EnableGS1128", false);
+            EnableGS1128 = IniFile.GetSetting(Defines.IniFileGenSectName, "EnableGS1128", false);
             // The flags are nested. AutoPopQty and the AI flags are read only when the flag above
             // them is on, so a child setting has no effect unless its parents are also on.
             if (EnableGS1128)
             {
-                AutoPopQty = IniFile.GetSetting("General", "AutoPopQty", false);
+                AutoPopQty = IniFile.GetSetting(Defines.IniFileGenSectName, "AutoPopQty", false);
 
                 if (AutoPopQty)
                 {
-                    EnableAI30 = IniFile.GetSetting("General", "EnableAI30", false);
-                    EnableAI310y = IniFile.GetSetting("General", "EnableAI310y", false);
-                    EnableAI315y = IniFile.GetSetting("General", "EnableAI315y", false);
+                    EnableAI30 = IniFile.GetSetting(Defines.IniFileGenSectName, "EnableAI30", false);
+                    EnableAI310y = IniFile.GetSetting(Defines.IniFileGenSectName, "EnableAI310y", false);
+                    EnableAI315y = IniFile.GetSetting(Defines.IniFileGenSectName, "EnableAI315y", false);
                 }
             }
         }
@@ -169,7 +169,7 @@ namespace SolreNo
             kbdStatusLabel1.Start();
 
             // Open PLU
-            ItemPLUFile = new PLUFile(@"\Backup\BLData\V3_RMSScan_Download.txt");
+            ItemPLUFile = new PLUFile(Defines.PLUFilename);
             if (!ItemPLUFile.Open())
             {
                 Close();
