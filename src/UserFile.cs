@@ -248,12 +248,10 @@ using System.Windows.Forms;
 		
       try
       {
-         Byte[] WriteBuffer;
-		
 		 UserRecStr = String.Format("{0,25}|{1,10}|{2,10}|{3,11}|{4,17}|{5,-20}|{6,-20}|{7,-20}\r\n",
             Barcode,CostPriceTotStr,SalePriceTotStr,QuantityStr,GetDateTimeStr(DateTime.Now),SerialNumber1,SerialNumber2,SerialNumber3);
                                        
-         WriteBuffer = Encoding.UTF8.GetBytes(UserRecStr);
+         Byte[] WriteBuffer = Encoding.UTF8.GetBytes(UserRecStr);
 
          // A field wider than its column, or a character of more than one byte, would make the
          // record longer than USERRECLEN: such a record is refused, not cut short.

@@ -338,7 +338,7 @@ namespace SolreNo
         /// </summary>
         private void LookupBarcode(string barcodestr, string symbology)
         {
-            string GS1Barcode, BarcodeType, GTIN;
+            string BarcodeType, GTIN;
             bool BarcodeDataFound = false;
             string ExtractedAIData;
             
@@ -353,9 +353,7 @@ namespace SolreNo
                 // GS1-128 even when the symbology is unknown.
                 if (BarcodeType == "Ean 128" || barcodestr.Length > 14)   // Probably a GS1-128 barcode
                 {
-                    GS1Barcode = barcodestr;
-
-                    if (GS1_128Lib.ParseOneGS1128Barcode(GS1Barcode))
+                    if (GS1_128Lib.ParseOneGS1128Barcode(barcodestr))
                     {
                         // GTIN has AI 01 or 90
                         BarcodeDataFound = GS1_128Lib.GetRawDataByAI("01", out GTIN);
@@ -427,7 +425,7 @@ namespace SolreNo
                     }
                     else
                     {
-                        MessageBox.Show(@"Failed to decode barcode" + "\n\n" + @"|" + GS1Barcode + @"|", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(@"Failed to decode barcode" + "\n\n" + @"|" + barcodestr + @"|", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         DoFormState(FormStates.ItemNotFoundAskBarcode);
                         return ;    // Failed to decode successfully
                     }
